@@ -81,7 +81,7 @@ namespace UnityEngine
 		}
 		static float Degrees(double radians)
 		{
-			double d = Math.Round(radians * 180.0 / Math.PI, 4) % 360.0;
+			double d = Math.Round(radians * 180.0 / Math.PI, 4) % 360.0 + 0.0;
 			return (float)(d < 0 ? d + 360.0 : d);
 		}
 
