@@ -179,6 +179,8 @@ public static class Scenes
 		languageMenu.PunjabiFont = Asset<UIFont>(art, "PunjabiFont");
 		languageMenu.UnicodeFont = unicodeFont;
 		languageMenu.DefaultFont = new UIFont[] { Asset<UIFont>(art, "DefaultFont") };
+		languageMenu.circleCenter = new Vector3(0f, 700f, 0f);
+		languageMenu.circleRadius = 400f;
 		language.AddComponent<LanguageMenuControler>();
 
 		Popup<RulesPopup>(ui, "RulesPopup", "RULES",
