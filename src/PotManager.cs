@@ -82,7 +82,7 @@ public class PotManager : MonoBehaviour
 
 	public void RaiseBet(int amountToAdd, int newTotal, Player bettingPlayer)// increase the currBet by the player amount and calculate new raise amount
 	{
-		currRaise = newTotal - currRaise;
+		currRaise = newTotal - currBet;
 		currBet = newTotal;
 	}
 
