@@ -97,7 +97,7 @@ public static class Host
 		foreach (Transform child in t) yield return child;
 	}
 
-	// each visible widget, renderer, GUIText and TextMesh: its path and its text or sprite name
+	// each visible widget, renderer, GUIText and TextMesh (not scaled down to nothing): its path and its text or sprite name
 	public static string Show()
 	{
 		StringBuilder screen = new StringBuilder();
@@ -108,7 +108,7 @@ public static class Host
 	static void Show(Transform t, string path, float alpha, StringBuilder screen)
 	{
 		GameObject go = t.gameObject;
-		if (!go.activeInHierarchy) return;
+		if (!go.activeInHierarchy || Mathf.Abs(t.lossyScale.x) < 0.01f) return;
 		UIPanel panel = go.GetComponent<UIPanel>();
 		if (panel != null && panel.enabled) alpha *= panel.alpha;
 		foreach (Component c in go.GetComponents<Component>())
