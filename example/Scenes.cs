@@ -95,6 +95,13 @@ public static class Scenes
 
 	static void Loading()
 	{
+		Splash(true);
+		Managers();
+	}
+
+	// started directly, Poker gets the managers and the splash (without its loading bar) that Loading leaves it
+	static void Splash(bool withLoadingBar)
+	{
 		GameObject splash = Root("Splash");
 		splash.AddComponent<SplashManager>();
 		Child(splash, "Main Camera").AddComponent<Camera>();
@@ -103,19 +110,24 @@ public static class Scenes
 		Child(splash, "BlackFader").AddComponent<MeshRenderer>();
 		splash.transform.Find("Logo").localScale = new Vector3(400f, 400f, 1f);
 		splash.transform.Find("Industry").localScale = new Vector3(800f, 100f, 1f);
-		GameObject bar = Child(splash, "LoadingBar", 0f, -600f);
-		Sprite(bar, "LoadingBar").fillAmount = 0f;
-		LoadingScript loading = bar.AddComponent<LoadingScript>();
-		loading.levelName = "Poker";
-		loading.parentGoToDestroy = bar;
+		if (withLoadingBar)
+		{
+			GameObject bar = Child(splash, "LoadingBar", 0f, -600f);
+			Sprite(bar, "LoadingBar").fillAmount = 0f;
+			LoadingScript loading = bar.AddComponent<LoadingScript>();
+			loading.levelName = "Poker";
+			loading.parentGoToDestroy = bar;
+		}
 		splash.SetActive(true);
-
-		Managers();
 	}
 
 	static void Poker()
 	{
-		if (AdManager.Instance == null) Managers();
+		if (AdManager.Instance == null)
+		{
+			Splash(false);
+			Managers();
+		}
 
 		GameObject art = Root("Art");
 		UIAtlas pokerAtlas = Asset<UIAtlas>(art, "PokerAtlas");
