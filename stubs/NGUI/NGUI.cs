@@ -79,13 +79,10 @@ public class UICamera : MonoBehaviour
 public class UIEventListener : MonoBehaviour
 {
 	public delegate void VoidDelegate(GameObject go);
-	public delegate void BoolDelegate(GameObject go, bool state);
 
 	public VoidDelegate onClick;
-	public BoolDelegate onPress;
 
 	void OnClick() { if (onClick != null) onClick(gameObject); }
-	void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
 
 	public static UIEventListener Get(GameObject go)
 	{

@@ -277,7 +277,6 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
 		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
-		public static int frameCount { get { return Engine.frameCount; } }
 	}
 
 	public enum KeyCode
@@ -290,7 +289,6 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static bool GetKeyDown(KeyCode key) { return Engine.keysDown.Contains(key); }
-		public static bool GetKey(KeyCode key) { return Engine.keysDown.Contains(key); }
 		public static bool anyKey { get { return Engine.keysDown.Count > 0 || Engine.mouseDown; } }
 		public static int touchCount { get { return 0; } }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && Engine.mouseDown; }

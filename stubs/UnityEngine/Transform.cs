@@ -43,7 +43,6 @@ namespace UnityEngine
 
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public Transform Find(string childName)
 		{
 			foreach (Transform child in children) if (child.gameObject.name == childName) return child;
