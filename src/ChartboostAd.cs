@@ -16,26 +16,17 @@ public class ChartboostAd : MonoBehaviour
 
 	public void CacheImageAd(CBLocation location)
 	{
-		if(!Chartboost.hasInterstitial(location))
-		{
-			Chartboost.cacheInterstitial(location);
-		}
+		Chartboost.cacheInterstitial(location);
 	}
 
 	public void CacheMoreApps(CBLocation location)
 	{
-		if(!Chartboost.hasMoreApps(location))
-		{
-			Chartboost.cacheMoreApps(location);
-		}
+		Chartboost.cacheMoreApps(location);
 	}
 
 	public void CacheRewardVideo(CBLocation location)
 	{
-		if(!Chartboost.hasRewardedVideo(location))
-		{
-			Chartboost.cacheRewardedVideo(location);
-		}
+		Chartboost.cacheRewardedVideo(location);
 	}
 
 	public bool ShowImageAd(CBLocation location)
@@ -69,30 +60,30 @@ public class ChartboostAd : MonoBehaviour
 	void OnEnable ()
 	{
 		// Listen to the impression events of all three kinds of ad
-		Chartboost.didDisplayInterstitial += didDisplayInterstitial;
+		Chartboost.didDisplayInterstitial += didDisplayAd;
 		Chartboost.didDismissInterstitial += didDismissInterstitial;
-		Chartboost.didDisplayMoreApps += didDisplayMoreApps;
+		Chartboost.didDisplayMoreApps += didDisplayAd;
 		Chartboost.didDismissMoreApps += didDismissMoreApps;
-		Chartboost.didDisplayRewardedVideo += didDisplayRewardedVideo;
+		Chartboost.didDisplayRewardedVideo += didDisplayAd;
 		Chartboost.didDismissRewardedVideo += didDismissRewardedVideo;
 		Chartboost.didCompleteRewardedVideo += didCompleteRewardedVideo;
 	}
 
 	void OnDisable ()
 	{
-		Chartboost.didDisplayInterstitial -= didDisplayInterstitial;
+		Chartboost.didDisplayInterstitial -= didDisplayAd;
 		Chartboost.didDismissInterstitial -= didDismissInterstitial;
-		Chartboost.didDisplayMoreApps -= didDisplayMoreApps;
+		Chartboost.didDisplayMoreApps -= didDisplayAd;
 		Chartboost.didDismissMoreApps -= didDismissMoreApps;
-		Chartboost.didDisplayRewardedVideo -= didDisplayRewardedVideo;
+		Chartboost.didDisplayRewardedVideo -= didDisplayAd;
 		Chartboost.didDismissRewardedVideo -= didDismissRewardedVideo;
 		Chartboost.didCompleteRewardedVideo -= didCompleteRewardedVideo;
 	}
 
-	void didDisplayInterstitial(CBLocation location)
+	void didDisplayAd(CBLocation location)
 	{
 		isAdShowing = true;
-		Debug.Log("CHARTBOOST didDisplayInterstitial: " + location);
+		Debug.Log("CHARTBOOST didDisplayAd: " + location);
 	}
 
 	void didDismissInterstitial(CBLocation location)
@@ -102,23 +93,11 @@ public class ChartboostAd : MonoBehaviour
 		Debug.Log("CHARTBOOST didDismissInterstitial: " + location);
 	}
 
-	void didDisplayMoreApps(CBLocation location)
-	{
-		isAdShowing = true;
-		Debug.Log("CHARTBOOST didDisplayMoreApps: " + location);
-	}
-
 	void didDismissMoreApps(CBLocation location)
 	{
 		StartCoroutine(SetShowingFalse());
 		CacheMoreApps(location);
 		Debug.Log("CHARTBOOST didDismissMoreApps: " + location);
-	}
-
-	void didDisplayRewardedVideo(CBLocation location)
-	{
-		isAdShowing = true;
-		Debug.Log("CHARTBOOST didDisplayRewardedVideo: " + location);
 	}
 
 	void didDismissRewardedVideo(CBLocation location)

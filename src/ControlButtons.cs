@@ -42,10 +42,10 @@ public class ControlButtons : MonoBehaviour
 		UIEventListener.Get(this.raiseButton).onClick = RaiseClicked;
 
 		this.raiseUpButton = CreateButton("RaiseUp", "+", 100);
-		UIEventListener.Get(this.raiseUpButton).onClick = RaiseUpClicked;
+		UIEventListener.Get(this.raiseUpButton).onClick = go => StepRaise(1);
 
 		this.raiseDownButton = CreateButton("RaiseDown", "-", 100);
-		UIEventListener.Get(this.raiseDownButton).onClick = RaiseDownClicked;
+		UIEventListener.Get(this.raiseDownButton).onClick = go => StepRaise(-1);
 
 		this.labels = new UILabel[] {
 			this.foldButton.GetComponent<UILabel>(),
@@ -195,23 +195,14 @@ public class ControlButtons : MonoBehaviour
 		player.Raise(this.raiseAmount);
 	}
 
-	private void RaiseUpClicked(GameObject button)
+	// moves the raise by the minimum bet, between the minimum raise and all in
+	private void StepRaise(int steps)
 	{
 		if (this.activePlayer == null)
 			return;
 
 		AudioPlayer.instance.PlayBetChange(this.playerX);
-		this.raiseAmount = Mathf.Min(this.raiseAmount + PotManager.instance.GetMinBet(), this.allIn);
-		UpdateRaiseLabel();
-	}
-
-	private void RaiseDownClicked(GameObject button)
-	{
-		if (this.activePlayer == null)
-			return;
-
-		AudioPlayer.instance.PlayBetChange(this.playerX);
-		this.raiseAmount = Mathf.Max(this.raiseAmount - PotManager.instance.GetMinBet(), this.minRaise);
+		this.raiseAmount = Mathf.Clamp(this.raiseAmount + steps * PotManager.instance.GetMinBet(), this.minRaise, this.allIn);
 		UpdateRaiseLabel();
 	}
 }

@@ -71,9 +71,10 @@ namespace Tests
 
 		public static void Set(object target, string field, object value)
 		{
-			Type type = target.GetType();
-			while (type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) == null) type = type.BaseType;
-			type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+			FieldInfo info = null;
+			for (Type type = target.GetType(); info == null; type = type.BaseType)
+				info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+			info.SetValue(target, value);
 		}
 
 		public static void SetCard(Card card, Card.CardInfo.Suit suit, int value) { Set(card, "cardInfo", new Card.CardInfo(suit, value)); }

@@ -7,7 +7,7 @@ namespace Tests
 {
 	public class HandTests
 	{
-		static Card.CardInfo[] Cards(string cards)
+		internal static Card.CardInfo[] Cards(string cards)
 		{
 			return cards.Split(' ').Select(c => new Card.CardInfo((Card.CardInfo.Suit)"HDCS".IndexOf(c[c.Length - 1]),
 				"  23456789TJQKA".IndexOf(c[0]))).ToArray();
@@ -127,9 +127,8 @@ namespace Tests
 
 		static void Set(Card[] cards, string infos)
 		{
-			string[] parts = infos.Split(' ');
-			for (int i = 0; i < cards.Length; i++)
-				Game.SetCard(cards[i], (Card.CardInfo.Suit)"HDCS".IndexOf(parts[i][1]), "  23456789TJQKA".IndexOf(parts[i][0]));
+			Card.CardInfo[] parsed = HandTests.Cards(infos);
+			for (int i = 0; i < cards.Length; i++) Game.SetCard(cards[i], parsed[i].theSuit, parsed[i].cardValue);
 		}
 
 		[Fact]

@@ -130,9 +130,7 @@ namespace Holoville.HOTween
 		public TweenParms Loops(int p_loops, LoopType p_loopType = LoopType.Restart) { loops = p_loops; loopType = p_loopType; return this; }
 		public TweenParms SpeedBased(bool p_speedBased = true) { speedBased = p_speedBased; return this; }
 		public TweenParms OnStart(TweenDelegate.TweenCallback f) { onStart = new Callback(f); return this; }
-		public TweenParms OnStart(TweenDelegate.TweenCallbackWParms f, params object[] p) { onStart = new Callback(f, p); return this; }
 		public TweenParms OnUpdate(TweenDelegate.TweenCallback f) { onUpdate = new Callback(f); return this; }
-		public TweenParms OnUpdate(TweenDelegate.TweenCallbackWParms f, params object[] p) { onUpdate = new Callback(f, p); return this; }
 		public TweenParms OnComplete(TweenDelegate.TweenCallback f) { onComplete = new Callback(f); return this; }
 		public TweenParms OnComplete(TweenDelegate.TweenCallbackWParms f, params object[] p) { onComplete = new Callback(f, p); return this; }
 
@@ -350,7 +348,6 @@ namespace Holoville.HOTween
 			{
 				case float f: return new[] { f };
 				case int i: return new float[] { i };
-				case double d: return new[] { (float)d };
 				case Vector2 a: return new[] { a.x, a.y };
 				case Vector3 a: return new[] { a.x, a.y, a.z };
 				case Color c: return new[] { c.r, c.g, c.b, c.a };

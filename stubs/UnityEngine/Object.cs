@@ -101,11 +101,6 @@ namespace UnityEngine
 			foreach (Component c in components) if (c is T && !c.destroyed) found.Add((T)(object)c);
 			return found.ToArray();
 		}
-		public T GetComponentInChildren<T>()
-		{
-			T[] all = GetComponentsInChildren<T>();
-			return all.Length > 0 ? all[0] : default(T);
-		}
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
 			List<T> found = new List<T>();
@@ -130,7 +125,6 @@ namespace UnityEngine
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
 		}
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 	}
 
 	public class Component : Object
@@ -140,13 +134,7 @@ namespace UnityEngine
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			gameObject.SendMessage(methodName, value, options);
-		}
 	}
 
 	public class Behaviour : Component
@@ -185,7 +173,6 @@ namespace UnityEngine
 		}
 		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => routine != null && c.routine == routine); }
 		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, c => c.methodName == methodName); }
-		public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c == routine); }
 
 		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation(this, methodName, Time.time + time)); }
 		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.target == this); }
