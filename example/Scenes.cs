@@ -95,12 +95,20 @@ public static class Scenes
 
 	static void Loading()
 	{
-		Splash(true);
+		Splash();
 		Managers();
+
+		GameObject screen = Root("LoadingScreen");
+		GameObject bar = Child(screen, "LoadingBar", 0f, -600f);
+		Sprite(bar, "LoadingBar").fillAmount = 0f;
+		LoadingScript loading = bar.AddComponent<LoadingScript>();
+		loading.levelName = "Poker";
+		loading.parentGoToDestroy = screen;
+		screen.SetActive(true);
 	}
 
-	// started directly, Poker gets the managers and the splash (without its loading bar) that Loading leaves it
-	static void Splash(bool withLoadingBar)
+	// started directly, Poker gets the managers and the splash that Loading leaves it
+	static void Splash()
 	{
 		GameObject splash = Root("Splash");
 		splash.AddComponent<SplashManager>();
@@ -110,14 +118,6 @@ public static class Scenes
 		Child(splash, "BlackFader").AddComponent<MeshRenderer>();
 		splash.transform.Find("Logo").localScale = new Vector3(400f, 400f, 1f);
 		splash.transform.Find("Industry").localScale = new Vector3(800f, 100f, 1f);
-		if (withLoadingBar)
-		{
-			GameObject bar = Child(splash, "LoadingBar", 0f, -600f);
-			Sprite(bar, "LoadingBar").fillAmount = 0f;
-			LoadingScript loading = bar.AddComponent<LoadingScript>();
-			loading.levelName = "Poker";
-			loading.parentGoToDestroy = bar;
-		}
 		splash.SetActive(true);
 	}
 
@@ -125,7 +125,7 @@ public static class Scenes
 	{
 		if (AdManager.Instance == null)
 		{
-			Splash(false);
+			Splash();
 			Managers();
 		}
 

@@ -162,7 +162,7 @@ public class SplashManager : MonoBehaviour
     void StartGameRoutine()
     {
         playing = false;
-        MenuLayer.instance.TitleStart();
+        if(MenuLayer.instance != null) MenuLayer.instance.TitleStart();
         gameObject.SetActive(false);
     }
 

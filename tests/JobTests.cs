@@ -16,11 +16,11 @@ namespace Tests
 			Game.Start();
 			Engine.Run(0.7f);
 			Assert.Contains("Splash/Logo: (mesh)", Host.Show());
-			Assert.Contains("Splash/LoadingBar: (sprite LoadingBar)", Host.Show());
-			Engine.Run(0.5f);
-			Assert.Null(Host.Find("Splash/LoadingBar"));
+			Assert.Contains("LoadingScreen/LoadingBar: (sprite LoadingBar)", Host.Show());
 			Game.Key(KeyCode.Space);
 			Assert.False(Host.Find("Splash").activeSelf);
+			Engine.Run(0.5f);
+			Assert.Null(Host.Find("LoadingScreen"));
 			Engine.Run(4f);
 			Assert.Equal(Vector3.one, Host.Find(Menu + "Title").transform.localScale);
 			Assert.Equal(1f, Host.Find(Menu + "MenuOptions/PlayButton/Label").GetComponent<UILabel>().alpha);
