@@ -24,6 +24,7 @@ public class EarnMoreChipsButton : MonoBehaviour
         if (AdManager.Instance.isAdShowing()) return;
 
         if (theSprite.alpha < 0.9f) return;
+        if (!ControlButtons.instance.gameObject.activeSelf) return;
         AdManager.Instance.playerWatchingReward = GameMaster.instance.GetActivePlayer();
         AdManager.Instance.ShowRewardVideo();
     }

@@ -233,8 +233,12 @@ namespace Tests
 		{
 			Player human = Game.Play(1, 1).OfType<HumanPlayer>().Single();
 			Game.Set(human, "money", 1500);
-			Game.Turn();
+			Game.Until(() => GameMaster.instance.GetActivePlayer() is ComputerPlayer, 10f);
 			Assert.Contains(Game.Table + "EarnMoreChipsButton: (sprite EarnMoreChips)", Host.Show());
+			int[] money = Game.Players().Select(p => p.GetMoney()).ToArray();
+			Game.Click(Game.Table + "EarnMoreChipsButton");
+			Assert.Equal(money, Game.Players().Select(p => p.GetMoney()));
+			Game.Turn();
 			Game.Click(Game.Table + "EarnMoreChipsButton");
 			Assert.Equal(1500 + Chartboost.rewardedVideoReward, human.GetMoney());
 			Assert.Equal("$" + human.GetMoney().ToString("N0"), human.transform.Find("Money").GetComponent<UILabel>().text);
