@@ -105,6 +105,10 @@ public class CircleBackground : MonoBehaviour
 
     public void DisplayMesh(float delay)
     {
+        if(activeTween != null)
+        {
+            activeTween.Kill();
+        }
         theRenderer.enabled = true;
         theMaterial.color = new Color(0.15625f, 0.1953125f, 0.44921875f, 0f);
         TweenParms displayBoardParms = new TweenParms();

@@ -161,7 +161,7 @@ public class Deck : MonoBehaviour
 			shuffledCards[i].SetSpriteDepth(shuffledCards.Count - i);
 			// set the card sprite face down
 			shuffledCards[i].FlipToBack();
-			if (i < shuffledCards.Count - 1)
+			if (i > 0)
 			{
 				shuffledCards[i].DisableSprite();
 			}

@@ -522,10 +522,10 @@ public class GameMaster : MonoBehaviour {
 			} else {
 				//Else split the pot for winning players
 				for(int j = 0; j < winningIndicies.Count; j ++) {
-					eligiblePlayers[winningIndicies[j]].AddWinnings( allPots[i].potSize / winningIndicies.Count );
+					eligiblePlayers[winningIndicies[j]].AddWinnings( allPots[i].potSize / winningIndicies.Count + (j == 0 ? allPots[i].potSize % winningIndicies.Count : 0) );
 					//FIRST "USE"
 					winningPlayers[i].Add(eligiblePlayers[winningIndicies[j]]);
-					eligiblePlayers[winningIndicies[j]].CreateReceivingBetLabel( allPots[i].potSize / winningIndicies.Count );
+					eligiblePlayers[winningIndicies[j]].CreateReceivingBetLabel( allPots[i].potSize / winningIndicies.Count + (j == 0 ? allPots[i].potSize % winningIndicies.Count : 0) );
 				}
 			}
 

@@ -16,6 +16,7 @@ public class MenuLayer : MonoBehaviour
 	private Vector3 compRestPoint;
 	private UISprite titleSprite;
 	private MenuBack backButton;
+	private int backFrame = -1;// frame the back button returned to the main menu
 
 	public bool isTransitioning {get; private set;}// is the menu menu transitioning
 
@@ -130,7 +131,7 @@ public class MenuLayer : MonoBehaviour
 
 	private void Update()
 	{
-		if (Input.GetKeyDown(KeyCode.Escape)) {
+		if (Input.GetKeyDown(KeyCode.Escape) && this.backFrame != Time.frameCount) {
 			if (!this.humans.gameObject.activeSelf && !this.computers.gameObject.activeSelf && !RulesPopup.instance.gameObject.activeSelf && !CreditsPopup.instance.gameObject.activeSelf) {
 				Application.Quit();
 			}
@@ -142,6 +143,7 @@ public class MenuLayer : MonoBehaviour
 		this.humans.gameObject.SetActive(false);
 		this.menuButtons.gameObject.SetActive(true);
 		this.backButton.gameObject.SetActive(false);
+		this.backFrame = Time.frameCount;
 
 		this.isTransitioning = true;
 		MenuButtons.instance.FadeInOptions();

@@ -46,6 +46,7 @@ public class MoreAppsButton : MonoBehaviour
 	{
 		if(gameObject.activeInHierarchy)
 		{
+			StopCoroutine(theCoroutine);
 			theCoroutine = CheckForMoreApps();
 			StartCoroutine(theCoroutine);
 		}
@@ -99,10 +100,10 @@ public class MoreAppsButton : MonoBehaviour
 		{
 			theTween.Kill();
 		}
-		HOTween.To(transform,.1f,new TweenParms().Prop("localScale", new Vector3(2,2,2)));
 		foreach (var item in theTextures) {
-			HOTween.To(item,.1f,new TweenParms().Prop("alpha", 0).OnComplete(PopFinish));
+			HOTween.To(item,.1f,new TweenParms().Prop("alpha", 0));
 		}
+		HOTween.To(transform,.1f,new TweenParms().Prop("localScale", new Vector3(2,2,2)).OnComplete(PopFinish));
 	}
 
 	void PopFinish()

@@ -286,7 +286,7 @@ public class Player : MonoBehaviour {
 			circleColorTween.Kill ();
 		}
 		TweenParms color = new TweenParms().Prop("color", new Color(1f,1f,1f,1)).Ease (EaseType.Linear);
-		HOTween.To(playerCircle,0.25f,color);
+		circleColorTween = HOTween.To(playerCircle,0.25f,color);
 		
 		if ( arrowTween != null )
 		{
@@ -556,9 +556,9 @@ public class Player : MonoBehaviour {
 			
 			foreach ( KeyValuePair<int,int> pair in potIndicesAndChipThresholds )
 			{
+				potIndex = pair.Key;
 				if ( i < pair.Value )
 				{
-					potIndex = pair.Key;
 					break;
 				}
 			}

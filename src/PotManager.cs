@@ -282,7 +282,7 @@ public class PotManager : MonoBehaviour
 	{
 		for (int i = 0; i < thePots.Count; i++) {
 			if (i >= prevPotSizes.Count) {
-				prevPotSizes.Add(0);// add 0 for new side pots
+				prevPotSizes.Add(thePots[i].potSize);// add side pots made in an earlier round
 			} else {
 				prevPotSizes[i] = thePots[i].potSize;// update previous pot sizes for next betting round
 			}

@@ -182,6 +182,7 @@ public class SplashManager : MonoBehaviour
                 if(!touched)
                 {
                     touched = true;
+                    CancelInvoke("FadeToBlack");
                     if(logoTween != null)
                     {
                         logoTween.Kill();

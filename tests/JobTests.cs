@@ -25,6 +25,12 @@ namespace Tests
 			Assert.Equal(Vector3.one, Host.Find(Menu + "Title").transform.localScale);
 			Assert.Equal(1f, Host.Find(Menu + "MenuOptions/PlayButton/Label").GetComponent<UILabel>().alpha);
 			Assert.Contains(Menu + "MenuOptions/CreditsButton/Label: CREDITS", Host.Show());
+
+			Game.Start();
+			Engine.Run(1.3f);
+			Game.Key(KeyCode.Space);
+			Engine.Run(1.7f);
+			Assert.Equal(Vector3.one, Host.Find(Menu + "Title").transform.localScale);
 		}
 
 		[Fact]
@@ -171,10 +177,11 @@ namespace Tests
 			Game.Click("UI Root/LanguageMenu/ENGLISH");
 			Engine.Run(1f);
 			Game.Click("UI Root/LanguageMenu/JAPANESE");
-			Engine.Run(1.5f);
+			Engine.Run(1f);
 			Assert.Equal("プレイ", Game.Text(Menu + "MenuOptions/PlayButton/Label"));
 			Game.Click("UI Root/LanguageMenu/JAPANESE");
 			Engine.Run(1f);
+			Assert.True(Host.Find("UI Root/LanguageMenu/CircleBackground").GetComponent<MeshRenderer>().enabled);
 			Game.Click("UI Root/LanguageMenu/ARABIC");
 			Engine.Run(1.5f);
 			Assert.Contains(Game.Text(Menu + "MenuOptions/PlayButton/Label"), c => c >= '\uFE70' && c <= '\uFEFF');
@@ -226,6 +233,8 @@ namespace Tests
 			Engine.Run(0.2f);
 			Assert.True(ChartboostAd.instance.isAdShowing);
 			Assert.DoesNotContain("MoreAppsButton", Host.Show());
+			Engine.Run(3f);
+			Assert.Contains("MoreAppsButton", Host.Show());
 		}
 
 		[Fact]

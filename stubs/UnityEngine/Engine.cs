@@ -277,6 +277,7 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
 		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
+		public static int frameCount { get { return Engine.frameCount; } }
 	}
 
 	public enum KeyCode
