@@ -522,10 +522,11 @@ public class GameMaster : MonoBehaviour {
 			} else {
 				//Else split the pot for winning players
 				for(int j = 0; j < winningIndicies.Count; j ++) {
-					eligiblePlayers[winningIndicies[j]].AddWinnings( allPots[i].potSize / winningIndicies.Count + (j == 0 ? allPots[i].potSize % winningIndicies.Count : 0) );
+					int share = allPots[i].potSize / winningIndicies.Count + (j == 0 ? allPots[i].potSize % winningIndicies.Count : 0);
+					eligiblePlayers[winningIndicies[j]].AddWinnings( share );
 					//FIRST "USE"
 					winningPlayers[i].Add(eligiblePlayers[winningIndicies[j]]);
-					eligiblePlayers[winningIndicies[j]].CreateReceivingBetLabel( allPots[i].potSize / winningIndicies.Count + (j == 0 ? allPots[i].potSize % winningIndicies.Count : 0) );
+					eligiblePlayers[winningIndicies[j]].CreateReceivingBetLabel( share );
 				}
 			}
 
