@@ -50,8 +50,8 @@ public class CircleBackground : MonoBehaviour
         normals[0] = new Vector3(0f, 0f, -1f);
         for(int i = 0; i < num_outer_pts; i++)
         {
-            float degStep = 360f / (float) num_outer_pts;
-            float currDeg = (float) i * degStep;
+            float degStep = 360f / num_outer_pts;
+            float currDeg = i * degStep;
             float radiansInDeg = currDeg * Mathf.Deg2Rad;
             verticies[i + 1] = new Vector3(Mathf.Cos(radiansInDeg), Mathf.Sin(radiansInDeg), 0f) * radius * 0.6f;
             texCoords[i + 1] = new Vector2(0.6f, 0.6f);
@@ -71,8 +71,8 @@ public class CircleBackground : MonoBehaviour
 
         for(int i = 0; i < num_outer_pts; i++)
         {
-            float degStep = 360f / (float) num_outer_pts;
-            float currDeg = (float) i * degStep;
+            float degStep = 360f / num_outer_pts;
+            float currDeg = i * degStep;
             float radiansInDeg = currDeg * Mathf.Deg2Rad;
             verticies[num_outer_pts + i + 1] = new Vector3(Mathf.Cos(radiansInDeg), Mathf.Sin(radiansInDeg), 0f) * radius;
             texCoords[num_outer_pts + i + 1] = Vector2.one;

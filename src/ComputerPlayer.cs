@@ -132,7 +132,7 @@ public class ComputerPlayer : Player
 
 
 			// override if the chosen action is BET but the currBet doesn't support it
-			if (chosenAction == BetActions.BET && currBet >= ((float)minBet * chenScore / 3f))
+			if (chosenAction == BetActions.BET && currBet >= (minBet * chenScore / 3f))
 			{
 				chosenAction = BetActions.CALL;
 			}
@@ -196,7 +196,7 @@ public class ComputerPlayer : Player
 			{
 				if (potentialValues.ContainsKey(i))
 				{
-					expectedValues[i] = (float)potentialValues[i] / (float)totalPosibilities;
+					expectedValues[i] = (float)potentialValues[i] / totalPosibilities;
 					overallExpected += (expectedValues[i] * i);
 				}
 				else 
@@ -283,7 +283,7 @@ public class ComputerPlayer : Player
 			{
 				if (potentialValues.ContainsKey(i))
 				{
-					expectedValues[i] = (float)potentialValues[i] / (float)totalPosibilities;
+					expectedValues[i] = (float)potentialValues[i] / totalPosibilities;
 					overallExpected += (expectedValues[i] * i);
 				}
 				else 
@@ -358,7 +358,7 @@ public class ComputerPlayer : Player
 		else if (chosenAction == BetActions.BET)
 		{
 			// determine bet amount
-			int betAmount = currBet + Mathf.Max(currRaise, minBet) + ((int)minBet * Random.Range(0, 5));
+			int betAmount = currBet + Mathf.Max(currRaise, minBet) + (minBet * Random.Range(0, 5));
 
 			betAmount = Mathf.Clamp(betAmount, 0, money + betThisRound);
 
@@ -396,7 +396,7 @@ public class ComputerPlayer : Player
 		}
 		else 
 		{
-			chenScore = ((float)highestCardValue / 2f) + 2f;
+			chenScore = (highestCardValue / 2f) + 2f;
 		}
 
 		// pair check

@@ -99,7 +99,7 @@ public class LanguageButton : MonoBehaviour
 
     void OnCirclePosition(TweenEvent targetAngleParms)
     {
-        float targetAngle = (float) (((object[]) targetAngleParms.parms)[0]);
+        float targetAngle = (float) targetAngleParms.parms[0];
         currAngle = 0f;
         TweenParms moveAroundParms = new TweenParms();
         moveAroundParms.Prop("currAngle", targetAngle);

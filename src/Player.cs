@@ -544,7 +544,7 @@ public class Player : MonoBehaviour {
 				{
 					int potContribution = pots[i].potSize - (i >= prevPotSizes.Length?0:prevPotSizes[i]);
 					int playerPotContribution = potContribution / pots[i].elegiblePlayers.Count;
-					chipThreshold += (int)(chips.Count * ((float)playerPotContribution / (float)betThisRound));
+					chipThreshold += (int)(chips.Count * ((float)playerPotContribution / betThisRound));
 					potIndicesAndChipThresholds.Add(i,chipThreshold);
 				}
 			}
