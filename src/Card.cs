@@ -1,4 +1,5 @@
 using UnityEngine;
+using Holoville.HOTween;
 
 public class Card : MonoBehaviour 
 {
@@ -158,11 +159,11 @@ public class Card : MonoBehaviour
 		EnableSprite();
 
 		// prepare tweenParms
-		Holoville.HOTween.TweenParms tweenParms = new Holoville.HOTween.TweenParms().Prop("localPosition", theRecipient.GetNextCardPoint()).Prop("localEulerAngles", new Vector3(0f, 0f, UnityEngine.Random.Range(-362.5f, -357.5f)), true).Ease(Holoville.HOTween.EaseType.Linear).OnComplete(DealComplete).Delay(0.25f);
+		TweenParms tweenParms = new TweenParms().Prop("localPosition", theRecipient.GetNextCardPoint()).Prop("localEulerAngles", new Vector3(0f, 0f, Random.Range(-362.5f, -357.5f)), true).Ease(EaseType.Linear).OnComplete(DealComplete).Delay(0.25f);
 		// add this card to the player's hand
 		theRecipient.AddCard(this);
 		// tween closer to the cards
-		Holoville.HOTween.HOTween.To(theTransform, UnityEngine.Random.Range(0.33f, 0.667f), tweenParms);
+		HOTween.To(theTransform, Random.Range(0.33f, 0.667f), tweenParms);
 
 		// end of DealTo
 	}
@@ -182,8 +183,8 @@ public class Card : MonoBehaviour
 		// deal to the community
 		theTransform.parent = GameMaster.instance.transform;
 		EnableSprite();
-		Holoville.HOTween.TweenParms tweenParms = new Holoville.HOTween.TweenParms().Prop("localPosition", dealPoint).Ease(Holoville.HOTween.EaseType.Linear).OnComplete(AddedToCommunityComplete).Delay(0.25f);
-		Holoville.HOTween.HOTween.To(theTransform, UnityEngine.Random.Range(0.33f, 0.667f), tweenParms);
+		TweenParms tweenParms = new TweenParms().Prop("localPosition", dealPoint).Ease(EaseType.Linear).OnComplete(AddedToCommunityComplete).Delay(0.25f);
+		HOTween.To(theTransform, Random.Range(0.33f, 0.667f), tweenParms);
 	}
 
 
