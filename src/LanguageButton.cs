@@ -83,13 +83,13 @@ public class LanguageButton : MonoBehaviour
             circleCenter + new Vector3(circleRadius, circleRadius, 0f),
             circleCenter + new Vector3(circleRadius, 0f, 0f),
         };
-        TweenParms scaleParms = new TweenParms();
-        scaleParms.Prop("localPosition", new PlugVector3Path(waypoints, PathType.Curved));
-        scaleParms.OnStart(MoveToCircleStarts);
-        scaleParms.SpeedBased(true);
-        scaleParms.Delay(delay);
-        scaleParms.OnComplete(OnCirclePosition, targetAngle);
-        activeTweener = HOTween.To(theTransform, 5000f, scaleParms);
+        TweenParms moveParms = new TweenParms();
+        moveParms.Prop("localPosition", new PlugVector3Path(waypoints, PathType.Curved));
+        moveParms.OnStart(MoveToCircleStarts);
+        moveParms.SpeedBased(true);
+        moveParms.Delay(delay);
+        moveParms.OnComplete(OnCirclePosition, targetAngle);
+        activeTweener = HOTween.To(theTransform, 5000f, moveParms);
     }
 
     void MoveToCircleStarts()
@@ -105,7 +105,7 @@ public class LanguageButton : MonoBehaviour
         moveAroundParms.Prop("currAngle", targetAngle);
         moveAroundParms.SpeedBased(true);
         moveAroundParms.OnUpdate(CircleUpdate);
-        activeTweener = HOTween.To(this, 900f, moveAroundParms);
+        activeTweener = HOTween.To(this, LanguageMenu.circleSpeed, moveAroundParms);
     }
 
     void CircleUpdate()
@@ -115,11 +115,11 @@ public class LanguageButton : MonoBehaviour
 
     public void MoveToCenterOfCircle()
     {
-        TweenParms scaleParms = new TweenParms();
-        scaleParms.Prop("localPosition", circleCenter);
-        scaleParms.Ease(EaseType.Linear);
-        scaleParms.OnComplete(AtCenter);
-        activeTweener = HOTween.To(theTransform, 0.125f, scaleParms);
+        TweenParms moveParms = new TweenParms();
+        moveParms.Prop("localPosition", circleCenter);
+        moveParms.Ease(EaseType.Linear);
+        moveParms.OnComplete(AtCenter);
+        activeTweener = HOTween.To(theTransform, 0.125f, moveParms);
     }
 
     void AtCenter()
@@ -146,7 +146,7 @@ public class LanguageButton : MonoBehaviour
         moveAroundParms.OnUpdate(CircleUpdate);
         moveAroundParms.Delay(delay);
         moveAroundParms.OnComplete(CircleRetractComplete);
-        activeTweener = HOTween.To(this, 900f, moveAroundParms);
+        activeTweener = HOTween.To(this, LanguageMenu.circleSpeed, moveAroundParms);
     }
 
     void CircleRetractComplete()
@@ -156,11 +156,11 @@ public class LanguageButton : MonoBehaviour
             circleCenter + new Vector3(circleRadius, circleRadius, 0f),
             new Vector3(0f, 0f, 0f),
         };
-        TweenParms scaleParms = new TweenParms();
-        scaleParms.Prop("localPosition", new PlugVector3Path(waypoints, PathType.Curved));
-        scaleParms.SpeedBased(true);
-        scaleParms.OnComplete(AnimationComplete);
-        activeTweener = HOTween.To(theTransform, 5000f, scaleParms);
+        TweenParms moveParms = new TweenParms();
+        moveParms.Prop("localPosition", new PlugVector3Path(waypoints, PathType.Curved));
+        moveParms.SpeedBased(true);
+        moveParms.OnComplete(AnimationComplete);
+        activeTweener = HOTween.To(theTransform, 5000f, moveParms);
     }
 
     void AnimationComplete()

@@ -41,7 +41,7 @@ public class LanguageMenu : MonoBehaviour
 		"FlagSimplifiedChinese", "FlagTraditionalChinese", "FlagKorean", "FlagJapanese", "FlagHindi" };
 
 	// LanguageButton turns around the circle at this many degrees a second
-	private const float circleSpeed = 900f;
+	public const float circleSpeed = 900f;
 
 	private CircleBackground circle;
 	private LanguageButton[] buttons;
