@@ -117,8 +117,8 @@ public class Player : MonoBehaviour {
 		actionLabel.overflowMethod = UILabel.Overflow.ShrinkContent;
 		actionLabel.width = 400;
 		actionLabel.height = 72;
-		StringToTranslateModified inteHolder = actionText.AddComponent<StringToTranslateModified>();
-		inteHolder.key = actionLabel.text;
+		StringToTranslateModified actionTranslation = actionText.AddComponent<StringToTranslateModified>();
+		actionTranslation.key = actionLabel.text;
 		actionLabel.enabled = false;
 		
 		GameObject arrow = new GameObject("Arrow");
