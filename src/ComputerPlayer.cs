@@ -65,7 +65,7 @@ public class ComputerPlayer : Player
 		if (cardsToCome == 5) 
 		{
 			// --------------------------------------------------
-			//  AI note: everything pre-flop
+			//  everything pre-flop
 			// --------------------------------------------------
 			// get order
 			Player[] handPlayOrder = GameMaster.instance.GetPlayOrder();
@@ -141,7 +141,7 @@ public class ComputerPlayer : Player
 		else if (cardsToCome == 2) 
 		{
 			// --------------------------------------------------
-			//  AI note: flop
+			//  flop
 			// --------------------------------------------------
 			Card.CardInfo[] currCards = new Card.CardInfo[]{communicalCard[0], communicalCard[1], communicalCard[2], cards[0].GetCardInfo(), cards[1].GetCardInfo()};
 			Hand currHand = new Hand(currCards);
@@ -225,7 +225,7 @@ public class ComputerPlayer : Player
 		else if (cardsToCome == 1) 
 		{
 			// --------------------------------------------------
-			//  AI note: turn
+			//  turn
 			// --------------------------------------------------
 			Card.CardInfo[] currCards = new Card.CardInfo[]{communicalCard[0], communicalCard[1], communicalCard[2],
 				communicalCard[3], cards[0].GetCardInfo(), cards[1].GetCardInfo()};
@@ -312,7 +312,7 @@ public class ComputerPlayer : Player
 		else if (cardsToCome == 0) 
 		{
 			// --------------------------------------------------
-			//  AI note: river
+			//  river
 			// --------------------------------------------------
 			Hand currBest = Hand.GetBestHand(communicalCard, new Card.CardInfo[]{cards[0].GetCardInfo(), cards[1].GetCardInfo()});
 			int handValue = currBest.GetType();      // max of 8
